@@ -1,0 +1,36 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.UI;
+
+// Does Unity's part: loads the main menu, runs its frames and hands on the player's commands,
+// one a line: click NAME, key NAME, wait SECONDS, show NAME, load.
+MainMenuScene.Load();
+Host.Frame(1f / 30);
+string line;
+while ((line = Console.ReadLine()) != null)
+{
+    string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+    switch (words.Length > 0 ? words[0] : "")
+    {
+        case "click":
+            GameObject.Find(words[1]).GetComponent<Button>().onClick.Invoke();
+            break;
+        case "key":
+            Host.Press(Enum.Parse<KeyCode>(words[1]));
+            break;
+        case "wait":
+            for (double i = Math.Round(double.Parse(words[1], CultureInfo.InvariantCulture) * 30); i > 0; i--)
+                Host.Frame(1f / 30);
+            break;
+        case "show":
+            GameObject go = Host.Named(words[1]);
+            Console.WriteLine(go.name + (go.activeSelf ? " on " : " off ") + go.transform.eulerAngles);
+            break;
+        case "load":
+            Host.Unload(false);
+            MainMenuScene.Load();
+            Host.Frame(1f / 30);
+            break;
+    }
+}

@@ -1,0 +1,4 @@
+// Stand-in for DOTween: the scripts only name its namespace.
+namespace DG.Tweening
+{
+}

@@ -1,0 +1,138 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class MainMenuTests
+{
+    StringWriter screen;
+
+    /// <summary>
+    /// A fresh start: nothing left of an earlier test, the scene loaded and its first frame run.
+    /// </summary>
+    void Load()
+    {
+        Host.Unload(true);
+        PlayerPrefs.DeleteAll();
+        Console.SetOut(screen = new StringWriter());
+        MainMenuScene.Load();
+        Host.Frame(1f / 30);
+    }
+
+    /// <summary>
+    /// Loads the scene again, as coming back to the menu does.
+    /// </summary>
+    static void Reload()
+    {
+        Host.Unload(false);
+        MainMenuScene.Load();
+        Host.Frame(1f / 30);
+    }
+
+    static void Click(string name) => GameObject.Find(name).GetComponent<Button>().onClick.Invoke();
+    static bool Active(string name) => Host.Named(name).activeSelf;
+
+    [Fact]
+    public void MenuStartPlaysMusicResetsMissionAndSeedsRateUsOnce()
+    {
+        Load();
+        Assert.True(SoundManager.instance.mainMenuMusic.isPlaying);
+        Assert.Equal(0, PlayerPrefs.GetInt("RateUsNew"));
+        PlayerPrefs.SetInt("missionClicked", 2);
+        PlayerPrefs.SetInt("RateUsNew", 1);
+        Reload();
+        Assert.Equal(1, PlayerPrefs.GetInt("missionClicked"));
+        Assert.Equal(1, PlayerPrefs.GetInt("RateUsNew"));
+    }
+
+    [Fact]
+    public void PlayOpensLevelSelectionAndSwapsMusic()
+    {
+        Load();
+        Click("Play");
+        Assert.True(Active("LevelSelection1"));
+        Assert.False(Active("MainMenu"));
+        Assert.False(Active("DummyEnvironment"));
+        Assert.False(SoundManager.instance.mainMenuMusic.isPlaying);
+        Assert.True(SoundManager.instance.selectionScreenMusic.isPlaying);
+        Assert.Contains("Android BtnClick(GameStart)", screen.ToString());
+    }
+
+    [Fact]
+    public void MissionsStoreTheirNumberAndOpenTheirLevels()
+    {
+        Load();
+        Click("Mission2");
+        Assert.Equal(2, PlayerPrefs.GetInt("missionClicked"));
+        Assert.True(Active("LevelSelection2"));
+        Assert.False(Active("LevelSelection1"));
+        Reload();
+        Click("Mission1");
+        Assert.Equal(1, PlayerPrefs.GetInt("missionClicked"));
+        Assert.True(Active("LevelSelection1"));
+    }
+
+    [Fact]
+    public void DialoguesOpenAndSettingsAndQuitReachTheHost()
+    {
+        Load();
+        Click("AboutUs");
+        Assert.True(Active("AboutUsDialogue"));
+        Assert.False(Active("SettingsDialogue"));
+        Click("Settings");
+        Assert.True(Active("SettingsDialogue"));
+        Assert.Contains("Android BtnClick(Setting)", screen.ToString());
+        Click("Quit");
+        Assert.Contains("Android BtnClick(GameQuit)", screen.ToString());
+    }
+
+    [Fact]
+    public void DeleteKeyWipesPreferences()
+    {
+        Load();
+        Assert.True(PlayerPrefs.HasKey("RateUsNew"));
+        Host.Press(KeyCode.Delete);
+        Assert.False(PlayerPrefs.HasKey("RateUsNew"));
+        Assert.False(PlayerPrefs.HasKey("missionClicked"));
+    }
+
+    [Fact]
+    public void IntroRunsItsStepsOnTime()
+    {
+        Load();
+        Host.Frame(6.9f);
+        Assert.True(Active("GroundCar"));
+        Host.Frame(0.1f);
+        Assert.False(Active("GroundCar"));
+        Assert.False(Active("GroundCam"));
+        Assert.True(Active("Converter"));
+        Host.Frame(1.5f);
+        Assert.False(Active("Converter"));
+        Assert.True(Active("FlyingCar"));
+        Assert.True(Active("FlyingCarCam"));
+        Host.Frame(5.9f);
+        Assert.False(Active("EnemySpawner"));
+        Host.Frame(0.1f);
+        Assert.True(Active("EnemySpawner"));
+        Vector3 angles = Host.Named("FlyingCar").transform.eulerAngles;
+        Assert.Equal(10, angles.x, 0.01);
+        Assert.Equal(30, angles.y, 0.01);
+        Assert.Equal(0, angles.z, 0.01);
+        Host.Frame(3f);
+        Assert.False(Active("EnemySpawner"));
+    }
+
+    [Fact]
+    public void AutoRotateTurnsAQuarterTurnASecond()
+    {
+        Load();
+        Transform turning = Host.Named("AutoRotate").transform;
+        float before = turning.eulerAngles.y;
+        Host.Frame(1f);
+        Assert.Equal(before + 90, turning.eulerAngles.y, 0.01);
+        Assert.Equal(0, turning.eulerAngles.x, 0.01);
+    }
+}
