@@ -1,10 +1,15 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
 // Does Unity's part: loads the main menu, runs its frames and hands on the player's commands,
-// one a line: click NAME, key NAME, wait SECONDS, show NAME, load.
+// one a line: click NAME, key NAME, wait SECONDS, show NAME, load, reward OBJECT CLASS METHOD [PARAM].
+// Its arguments are the channel SDK's answers: channel, privacy policy URL, age notice text.
+AndroidJavaObject.channel = args.ElementAtOrDefault(0);
+AndroidJavaObject.privacyUrl = args.ElementAtOrDefault(1);
+AndroidJavaObject.ageText = args.ElementAtOrDefault(2);
 MainMenuScene.Load();
 Host.Frame(1f / 30);
 string line;
@@ -31,6 +36,9 @@ while ((line = Console.ReadLine()) != null)
             Host.Unload(false);
             MainMenuScene.Load();
             Host.Frame(1f / 30);
+            break;
+        case "reward":
+            AdMander.Instance.ShowReward(words[3], words[2], Host.Named(words[1]), words.ElementAtOrDefault(4));
             break;
     }
 }

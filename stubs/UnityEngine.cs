@@ -326,16 +326,9 @@ namespace UnityEngine.UI
 
     public class Text : MonoBehaviour
     {
-        string value;
-
         public string text
         {
-            get => value;
-            set
-            {
-                this.value = value;
-                Debug.Log(gameObject.name + " text: " + value);
-            }
+            set => Debug.Log(gameObject.name + " text: " + value);
         }
     }
 }

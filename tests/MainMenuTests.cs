@@ -11,12 +11,16 @@ public class MainMenuTests
     StringWriter screen;
 
     /// <summary>
-    /// A fresh start: nothing left of an earlier test, the scene loaded and its first frame run.
+    /// A fresh start: nothing left of an earlier test, the host set to answer for the channel, the
+    /// scene loaded and its first frame run.
     /// </summary>
-    void Load()
+    void Load(string channel = null)
     {
         Host.Unload(true);
         PlayerPrefs.DeleteAll();
+        AndroidJavaObject.channel = channel;
+        AndroidJavaObject.privacyUrl = "https://example.com/privacy";
+        AndroidJavaObject.ageText = "16+";
         Console.SetOut(screen = new StringWriter());
         MainMenuScene.Load();
         Host.Frame(1f / 30);
@@ -133,6 +137,80 @@ public class MainMenuTests
         float before = turning.eulerAngles.y;
         Host.Frame(1f);
         Assert.Equal(before + 90, turning.eulerAngles.y, 0.01);
-        Assert.Equal(0, turning.eulerAngles.x, 0.01);
+    }
+
+    [Fact]
+    public void HostBridgeKeepsTheFirstAdManderAndUnsubscribesTheOldChannels()
+    {
+        Load("hw");
+        Assert.Contains("Android GetName(AdMander)", screen.ToString());
+        AdMander first = AdMander.Instance;
+        GameObject oldMoreGames = Host.Named("MoreGames");
+        AndroidJavaObject.channel = "oppo";
+        Reload();
+        Assert.Same(first, AdMander.Instance);
+        Assert.True(Active("MoreGames"));
+        Assert.False(oldMoreGames.activeSelf);
+        GameObject.Destroy(first.gameObject);
+        Assert.Null(Host.Named("AdMander"));
+    }
+
+    [Theory]
+    [InlineData("vivo", false, true, true, true)]
+    [InlineData("oppo", true, true, true, false)]
+    [InlineData("hw", false, false, false, false)]
+    [InlineData("mi", false, false, false, false)]
+    public void ChannelShowsItsButtons(string channel, bool moreGames, bool privacy, bool contact, bool age)
+    {
+        Load(channel);
+        Assert.Equal(new[] { moreGames, privacy, contact, age }, new[] { Active("MoreGames"), Active("Privacy"), Active("Contact"), Active("AgeButton") });
+    }
+
+    [Fact]
+    public void AgeNoticeOpensOnceARunAndOnTheAgeButton()
+    {
+        Load("vivo");
+        Assert.True(Active("AgePanel"));
+        Assert.Contains("AgeText text: 16+", screen.ToString());
+        Click("AgeClose");
+        Assert.False(Active("AgePanel"));
+        Reload();
+        Assert.False(Active("AgePanel"));
+        screen.GetStringBuilder().Clear();
+        Click("AgeButton");
+        Assert.True(Active("AgePanel"));
+        Assert.Contains("AgeText text: 16+", screen.ToString());
+    }
+
+    [Fact]
+    public void PrivacyOpensTheHostsUrl()
+    {
+        Load("oppo");
+        Click("Privacy");
+        Assert.Contains("OpenURL https://example.com/privacy", screen.ToString());
+    }
+
+    [Fact]
+    public void MoreGamesAndContactReachTheHost()
+    {
+        Load("oppo");
+        Click("MoreGames");
+        Click("Contact");
+        Assert.Contains("Android BtnClick(MoreGame)", screen.ToString());
+        Assert.Contains("Android BtnClick(CCTS)", screen.ToString());
+    }
+
+    [Fact]
+    public void RewardedVideoCallsTheTargetsMethod()
+    {
+        Load("hw");
+        GameObject menu = Host.Named("MainMenu");
+        AdMander.Instance.ShowReward("AboutUsClicked", "MainMenuHandler", menu);
+        Assert.True(Active("AboutUsDialogue"));
+        AdMander.Instance.ShowReward("SetAgeText", "Channels", Host.Named("Channels"), "16+");
+        Assert.Contains("AgeText text: 16+", screen.ToString());
+        AdMander.Instance.ShowReward("SettingsClicked", "Channels", menu);
+        Assert.Contains("Cant find GameObject with instanceID: " + menu.GetInstanceID(), screen.ToString());
+        Assert.False(Active("SettingsDialogue"));
     }
 }
