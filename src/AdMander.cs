@@ -63,8 +63,7 @@ public class AdMander : MonoBehaviour
     {
         print("----观看奖励视频----");
         objects.Add(target);
-        // Fields are split on commas later, so a param containing a comma arrives truncated to its
-        // first piece.
+        // Fields are split later into at most four, so a param keeps its commas.
         string str = string.Format("{0},{1},{2}", target.GetInstanceID().ToString(), functionName, className);
         if (!string.IsNullOrEmpty(param))
         {
@@ -85,9 +84,9 @@ public class AdMander : MonoBehaviour
     /// </summary>
     public void RewardCallBack(string objectName)
     {
-        string[] strs = objectName.Split(',');
+        string[] strs = objectName.Split(',', 4);
         string param = null;
-        // Exactly four fields carry a param; any extra fields are ignored.
+        // The fourth field is the param, commas and all.
         if (strs.Length == 4)
         {
             param = strs[3];

@@ -207,8 +207,8 @@ public class MainMenuTests
         GameObject menu = Host.Named("MainMenu");
         AdMander.Instance.ShowReward("AboutUsClicked", "MainMenuHandler", menu);
         Assert.True(Active("AboutUsDialogue"));
-        AdMander.Instance.ShowReward("SetAgeText", "Channels", Host.Named("Channels"), "16+");
-        Assert.Contains("AgeText text: 16+", screen.ToString());
+        AdMander.Instance.ShowReward("SetAgeText", "Channels", Host.Named("Channels"), "2,5");
+        Assert.Contains("AgeText text: 2,5", screen.ToString());
         AdMander.Instance.ShowReward("SettingsClicked", "Channels", menu);
         Assert.Contains("Cant find GameObject with instanceID: " + menu.GetInstanceID(), screen.ToString());
         Assert.False(Active("SettingsDialogue"));
