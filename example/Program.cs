@@ -19,7 +19,7 @@ while ((line = Console.ReadLine()) != null)
     switch (words.Length > 0 ? words[0] : "")
     {
         case "click":
-            GameObject.Find(words[1]).GetComponent<Button>().onClick.Invoke();
+            GameObject.Find(words[1])?.GetComponent<Button>().onClick.Invoke();
             break;
         case "key":
             Host.Press(Enum.Parse<KeyCode>(words[1]));
