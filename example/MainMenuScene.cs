@@ -7,8 +7,12 @@ using UnityEngine.Events;
 /// </summary>
 public static class MainMenuScene
 {
+    /// <summary>
+    /// As Unity loads a scene: unloads the one before, builds this one and runs its first frame.
+    /// </summary>
     public static void Load()
     {
+        Host.Unload(false);
         new GameObject("AdMander").AddComponent<AdMander>();
 
         var sound = new GameObject("SoundManager").AddComponent<SoundManager>();
@@ -48,6 +52,7 @@ public static class MainMenuScene
         live.enemyspawner = Object("EnemySpawner", false);
 
         new GameObject("AutoRotate").AddComponent<MC_AutoRotate>().rotation = new Vector3(0, 90, 0);
+        Host.Frame(1f / 30);
     }
 
     static GameObject Object(string name, bool active)

@@ -11,7 +11,6 @@ AndroidJavaObject.channel = args.ElementAtOrDefault(0);
 AndroidJavaObject.privacyUrl = args.ElementAtOrDefault(1);
 AndroidJavaObject.ageText = args.ElementAtOrDefault(2);
 MainMenuScene.Load();
-Host.Frame(1f / 30);
 string line;
 while ((line = Console.ReadLine()) != null)
 {
@@ -33,9 +32,7 @@ while ((line = Console.ReadLine()) != null)
             Console.WriteLine(go.name + (go.activeSelf ? " on " : " off ") + go.transform.eulerAngles);
             break;
         case "load":
-            Host.Unload(false);
             MainMenuScene.Load();
-            Host.Frame(1f / 30);
             break;
         case "reward":
             AdMander.Instance.ShowReward(words[3], words[2], Host.Named(words[1]), words.ElementAtOrDefault(4));

@@ -11,8 +11,8 @@ public class MainMenuTests
     StringWriter screen;
 
     /// <summary>
-    /// A fresh start: nothing left of an earlier test, the host set to answer for the channel, the
-    /// scene loaded and its first frame run.
+    /// A fresh start: nothing left of an earlier test, the host set to answer for the channel, and
+    /// the scene loaded.
     /// </summary>
     void Load(string channel = null)
     {
@@ -23,17 +23,6 @@ public class MainMenuTests
         AndroidJavaObject.ageText = "16+";
         Console.SetOut(screen = new StringWriter());
         MainMenuScene.Load();
-        Host.Frame(1f / 30);
-    }
-
-    /// <summary>
-    /// Loads the scene again, as coming back to the menu does.
-    /// </summary>
-    static void Reload()
-    {
-        Host.Unload(false);
-        MainMenuScene.Load();
-        Host.Frame(1f / 30);
     }
 
     static void Click(string name) => GameObject.Find(name).GetComponent<Button>().onClick.Invoke();
@@ -47,7 +36,7 @@ public class MainMenuTests
         Assert.Equal(0, PlayerPrefs.GetInt("RateUsNew"));
         PlayerPrefs.SetInt("missionClicked", 2);
         PlayerPrefs.SetInt("RateUsNew", 1);
-        Reload();
+        MainMenuScene.Load();
         Assert.Equal(1, PlayerPrefs.GetInt("missionClicked"));
         Assert.Equal(1, PlayerPrefs.GetInt("RateUsNew"));
     }
@@ -73,7 +62,7 @@ public class MainMenuTests
         Assert.Equal(2, PlayerPrefs.GetInt("missionClicked"));
         Assert.True(Active("LevelSelection2"));
         Assert.False(Active("LevelSelection1"));
-        Reload();
+        MainMenuScene.Load();
         Click("Mission1");
         Assert.Equal(1, PlayerPrefs.GetInt("missionClicked"));
         Assert.True(Active("LevelSelection1"));
@@ -147,7 +136,7 @@ public class MainMenuTests
         AdMander first = AdMander.Instance;
         GameObject oldMoreGames = Host.Named("MoreGames");
         AndroidJavaObject.channel = "oppo";
-        Reload();
+        MainMenuScene.Load();
         Assert.Same(first, AdMander.Instance);
         Assert.True(Active("MoreGames"));
         Assert.False(oldMoreGames.activeSelf);
@@ -174,7 +163,7 @@ public class MainMenuTests
         Assert.Contains("AgeText text: 16+", screen.ToString());
         Click("AgeClose");
         Assert.False(Active("AgePanel"));
-        Reload();
+        MainMenuScene.Load();
         Assert.False(Active("AgePanel"));
         screen.GetStringBuilder().Clear();
         Click("AgeButton");
