@@ -88,7 +88,6 @@ public class MainMenuHandler : MonoBehaviour
         // Deactivating the menu does not end this call, so the lines below still run.
         gameObject.SetActive(false);
         Debug.Log("开始游戏");
-        SoundManager.instance.PlayButtonClickSound();
         AdMander.Instance.BtnClick("GameStart");
 
     }

@@ -52,6 +52,7 @@ public class MainMenuTests
         Assert.False(SoundManager.instance.mainMenuMusic.isPlaying);
         Assert.True(SoundManager.instance.selectionScreenMusic.isPlaying);
         Assert.Contains("Android BtnClick(GameStart)", screen.ToString());
+        Assert.Equal(2, screen.ToString().Split("ButtonClickSound plays").Length);
     }
 
     [Fact]
