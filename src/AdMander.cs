@@ -82,9 +82,9 @@ public class AdMander : MonoBehaviour
     /// Host callback, found by the name registered in Awake. Requires at least three fields; fewer
     /// throws on indexing, and a non-numeric id throws in int.Parse.
     /// </summary>
-    public void RewardCallBack(string objectName)
+    public void RewardCallBack(string message)
     {
-        string[] strs = objectName.Split(',', 4);
+        string[] strs = message.Split(',', 4);
         string param = null;
         // The fourth field is the param, commas and all.
         if (strs.Length == 4)
@@ -92,39 +92,37 @@ public class AdMander : MonoBehaviour
             param = strs[3];
         }
         print("----视频奖励回调" + strs[1] + "----");
-        Component temp = null;
+        Component component = null;
         foreach (var item in objects)
         {
             if (item.GetInstanceID() == int.Parse(strs[0]))
             {
                 // GetComponent by type name returns null when the class name matches no component,
                 // which is treated the same as a missing object.
-                temp = item.GetComponent(strs[2]);
+                component = item.GetComponent(strs[2]);
                 break;
             }
         }
-        if (temp == null)
+        if (component == null)
         {
             print("Cant find GameObject with instanceID: " + strs[0]);
             return;
         }
-        objects.Remove(temp.gameObject);
+        objects.Remove(component.gameObject);
         MethodInfo func = null;
         if (string.IsNullOrEmpty(param))
         {
             // Takes the public parameterless method of that name; with no match, Invoke on null
             // throws.
-            func = temp.GetType().GetMethod(strs[1]);
-            object[] obj = new object[] { };
-            func.Invoke(temp, obj);
+            func = component.GetType().GetMethod(strs[1]);
+            func.Invoke(component, new object[] { });
         }
         else
         {
             // The overload is chosen by a single string parameter, so a reward with a param needs
             // a method taking one string.
-            func = temp.GetType().GetMethod(strs[1], new Type[] { typeof(string) });
-            object[] obj = new object[] { param };
-            func.Invoke(temp, obj);
+            func = component.GetType().GetMethod(strs[1], new Type[] { typeof(string) });
+            func.Invoke(component, new object[] { param });
         }
 
     }
