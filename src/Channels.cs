@@ -32,14 +32,14 @@ public class Channels : MonoBehaviour
     /// Every control is hidden first, so a channel string outside the cases, or "hw", leaves all of
     /// them off.
     /// </summary>
-    public void ChangePlat(string str)
+    public void ChangePlat(string platform)
     {
         btn_Mor.gameObject.SetActive(false);
         btn_Privacy.gameObject.SetActive(false);
         btn_Contact.gameObject.SetActive(false);
         btn_vivoAge.gameObject.SetActive(false);
         AgePanel.gameObject.SetActive(false);
-        switch (str)
+        switch (platform)
         {
             case "vivo":
                 btn_Privacy.gameObject.SetActive(true);
